@@ -83,8 +83,8 @@ namespace Sys
                 bool bQuit = false;
                 while ( true )
                 {
-                    // A return value of 0 means the status query failed.
-                    if ( PCI7062A.PCI7062A_GetDeviceSts(hDevice, ref bStatus) == 0 )
+                    // A nonzero return value means the status query failed, which ends the run.
+                    if ( PCI7062A.PCI7062A_GetDeviceSts(hDevice, ref bStatus) != 0 )
                     {
                         Console.WriteLine("PCI7062A_GetDeviceSts fail");
                         _getch();
@@ -116,7 +116,7 @@ namespace Sys
                 }
 
                 //读取数据
-                if ( PCI7062A.PCI7062A_ReadDeviceValue(hDevice, ref dValue) == 0 )
+                if ( PCI7062A.PCI7062A_ReadDeviceValue(hDevice, ref dValue) != 0 )
                 {
                     Console.WriteLine("PCI7062A_ReadDeviceData fail");
                     _getch();
@@ -127,12 +127,12 @@ namespace Sys
                 // so for example 1234.5 prints as 1.234 V.
                 if ( lInputRange < 1 )
                 {
-                    Console.Write("{0} mV", dValue.ToString("0.###"));
+                    Console.WriteLine("{0} mV", dValue.ToString("0.###"));
                 }
                 else
                 {
                     dValue /= 1000;
-                    Console.Write("{0} V", dValue.ToString("0.###"));
+                    Console.WriteLine("{0} V", dValue.ToString("0.###"));
                 }
 
                 Console.WriteLine("Press ESC to quit");
