@@ -17,8 +17,8 @@ namespace Sys
         public static extern int _kbhit();
 
         /// <summary>
-        /// Repeats the menu until a number from 0 to 5 is entered; non-numeric input makes
-        /// Convert.ToInt32 throw instead of reprompting.
+        /// Repeats the menu until a number from 0 to 5 is entered; non-numeric input repeats it
+        /// too, and the end of input picks 0.
         /// </summary>
         static int SelectInputRange()
         {
@@ -33,7 +33,7 @@ namespace Sys
                 Console.WriteLine("5. 200uF");
 
                 Console.WriteLine("Please Select Input Range[0-5]:");
-                int seliRanNo = Convert.ToInt32(Console.ReadLine());
+                if (!int.TryParse(Console.ReadLine() ?? "0", out int seliRanNo)) continue;
                 if (seliRanNo >= 0 && seliRanNo <= 5)
                     return seliRanNo;
             }

@@ -17,8 +17,8 @@ namespace Sys
 
         /// <summary>
         /// Loops until the operator enters 0, 1 or 2, which line up with the
-        /// PCI7062A_ACI_INPUT_N0_* values. Non-numeric text makes Convert.ToInt32 throw, and that
-        /// is not caught here; an empty line converts to 0.
+        /// PCI7062A_ACI_INPUT_N0_* values. Non-numeric text or an empty line shows the menu
+        /// again; the end of input converts to 0.
         /// </summary>
         static int SelectInputRange()
         {
@@ -29,7 +29,7 @@ namespace Sys
                 Console.WriteLine("1. 200mA");
                 Console.WriteLine("2. 1A");
                 Console.WriteLine("Please Select Input Range[0-2]:");
-                int InputRange = Convert.ToInt32(Console.ReadLine());
+                if (!int.TryParse(Console.ReadLine() ?? "0", out int InputRange)) continue;
                 if (InputRange >= 0 && InputRange <= 2)
                 {
                     return InputRange;

@@ -40,9 +40,9 @@ namespace Sys
                 Console.WriteLine("4. 750000mV");
                 Console.WriteLine("Please Select Input Range[0-4]:");
                 
-                // Text that is not a number makes Convert.ToInt32 throw. Empty input converts to
-                // 0.
-                lInputRange = Convert.ToInt32(Console.ReadLine());
+                // Text that is not a number, or an empty line, shows the menu again. The end of
+                // input converts to 0.
+                if ( !int.TryParse(Console.ReadLine() ?? "0", out lInputRange) ) continue;
                 if ( ( lInputRange >= 0 ) && ( lInputRange <= 4 ) )
                 {
                     break;

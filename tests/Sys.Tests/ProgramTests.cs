@@ -118,10 +118,12 @@ namespace Sys.Tests
         [InlineData("001_Sys", "6")]
         [InlineData("002_Sys", "3")]
         [InlineData("003_Sys", "5")]
-        public void RangeOutOfRangeAsksAgain(string program, string answer)
+        public void RangeBadAnswersAskAgain(string program, string answer)
         {
             using var run = new ProgramRun(program, "");
             run.Answer(Range(program), answer);
+            run.Answer(Range(program), "one");
+            run.Answer(Range(program), "");
             run.Expect(Range(program));
             Assert.DoesNotContain(run.Calls(), call => call.StartsWith("SetDeviceInputRange"));
         }
