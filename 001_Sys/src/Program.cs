@@ -50,9 +50,6 @@ namespace Sys
 
             int InputRange = 0;
 
-
-            uint uBaseFreCNTValue = 0;
-
             //选择设备ID
             DeviceLgcID = 0;
 

@@ -98,7 +98,7 @@ namespace Sys
 
                     if (bSts)
                     {
-                        double dValue = 0.0f;
+                        double dValue = 0.0;
                         if (PCI7062A.PCI7062A_ReadDeviceValue(hDevice, ref dValue) != 0)
                         {
                             Console.WriteLine("PCI7062A_ReadDeviceData fail");

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Sys;
-
 namespace Sys
 {
     /// <summary>
