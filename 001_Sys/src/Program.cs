@@ -128,7 +128,7 @@ namespace Sys
                     else
                     {
                         // Range indexes 0-2 are the nF ranges and 3-5 the µF ranges.
-                        if(InputRange < 3)
+                        if(InputRange < PCI7062A.PCI7062A_CAP_INPUT_N0_P2UF)
                         {
                             Console.WriteLine("{0} nf",dDeviceValue.ToString("0.###"));
                         }

@@ -123,7 +123,7 @@ namespace Sys
 
                 // Only range 0 is printed in mV. For higher ranges the value is divided by 1000,
                 // so for example 1234.5 prints as 1.234 V.
-                if ( lInputRange < 1 )
+                if ( lInputRange < PCI7062A.PCI7062A_ACV_INPUT_N0_2000MV )
                 {
                     Console.WriteLine("{0} mV", dValue.ToString("0.###"));
                 }

@@ -271,7 +271,7 @@ namespace Sys
                     // Shifts menu choice 0 or 1 onto PCI7062A_FUNCTIONG_2W (4) or
                     // PCI7062A_FUNCTIONG_4W (5). The range chosen next is read against this
                     // function, so the function must be set first.
-                    lSelect += 4;               /*注意测量功能必须要与后面设置的量程配合。*/
+                    lSelect += PCI7062A.PCI7062A_FUNCTIONG_2W; /*注意测量功能必须要与后面设置的量程配合。*/
                     //                      设置功能为前四项为电压电流测量，后两项为电阻测量。 
                     PCI7062A.PCI7062A_SetDeviceFunction(hDevice, lSelect);
                 }
@@ -332,8 +332,8 @@ namespace Sys
                         // Picks the unit from the range index. Index 0 (200Ω) prints Ω, 1-3 (2k to
                         // 200k) print kΩ, and 4-6 (1M to 100M) print MΩ. For example, range 3 with
                         // a value of 150.2 prints "150.2 KΩ".
-                        if (lInputRange < 1) Console.WriteLine("{0} Ω", dValue.ToString("0.###"));
-                        else if (lInputRange < 4) Console.WriteLine("{0} KΩ", dValue.ToString("0.###"));
+                        if (lInputRange < PCI7062A.PCI7062A_2W_INPUT_N0_P2K) Console.WriteLine("{0} Ω", dValue.ToString("0.###"));
+                        else if (lInputRange < PCI7062A.PCI7062A_2W_INPUT_N0_P1M) Console.WriteLine("{0} KΩ", dValue.ToString("0.###"));
                         else Console.WriteLine("{0} MΩ", dValue.ToString("0.###"));
                         Console.WriteLine("Press ESC to quit");
                         lExitKey = _getch();
