@@ -33,9 +33,9 @@ namespace Sys
                 Console.WriteLine("5. 200uF");
 
                 Console.WriteLine("Please Select Input Range[0-5]:");
-                if (!int.TryParse(Console.ReadLine() ?? "0", out int seliRanNo)) continue;
-                if (seliRanNo >= 0 && seliRanNo <= 5)
-                    return seliRanNo;
+                if (!int.TryParse(Console.ReadLine() ?? "0", out int InputRange)) continue;
+                if (InputRange >= 0 && InputRange <= 5)
+                    return InputRange;
             }
         }
 
